@@ -1,0 +1,4 @@
+namespace Ld31
+{
+    public enum ToolType { Build }
+}

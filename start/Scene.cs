@@ -1,0 +1,71 @@
+using UnityEngine;
+
+namespace Ld31
+{
+    /// <summary>
+    /// What the Unity scene held, built in code: the Game object with its parts, the structure and
+    /// treasure prefabs (inactive objects) and a Tool for each structure.
+    /// </summary>
+    public static class Scene
+    {
+        public static Game Build()
+        {
+            Engine.Reset();
+            var obj = new GameObject("Game");
+            var game = obj.AddComponent<Game>();
+            obj.AddComponent<Clock>();
+            obj.AddComponent<Economy>();
+            var map = obj.AddComponent<Map>();
+            obj.AddComponent<Ui>();
+            var config = obj.AddComponent<Config>();
+            obj.AddComponent<TitleScreen>().TitleGraphic = new Texture2D(256, 64);
+            obj.AddComponent<MissionControl>();
+
+            config.Skin = new GUISkin();
+            config.ExhaustedStructure = new Sprite();
+            config.StatusIndicator = Prefab("StatusIndicator");
+            config.ActiveFX = Prefab("ActiveFX");
+            config.PowerUpFX = Prefab("PowerUpFX");
+
+            map.Treasures = new[]
+            {
+                Structure("Ruin", StructureType.PowerUp, Items(), Items(), Items("Stone", 20, "Iron", 10, "Tools", 5)),
+                Structure("Cache", StructureType.PowerUp, Items(), Items(), Items("Grain", 30, "Wood", 30, "Toys", 5))
+            };
+            Structure("Camp", StructureType.Production, Items("Wood", 10), Items(), Items("Wood", 1, "Grain", 1));
+            Structure("Hut", StructureType.House, Items("Wood", 5), Items("Grain", 1), Items("Manual", 1));
+            Structure("Farm", StructureType.Production, Items("Wood", 5), Items("Manual", 1), Items("Grain", 3));
+            Structure("Woodcutter", StructureType.Production, Items("Wood", 5), Items("Manual", 1), Items("Wood", 3));
+            Structure("Mine", StructureType.Mine, Items("Wood", 10), Items("Manual", 1), Items("Stone", 2, "Iron", 1));
+            return game;
+        }
+
+        static GameObject Prefab(string name)
+        {
+            var prefab = new GameObject(name);
+            prefab.SetActive(false);
+            return prefab;
+        }
+
+        static GameObject Structure(string name, StructureType type, Inventory build, Inventory consumed, Inventory produced)
+        {
+            var prefab = Prefab(name);
+            prefab.AddComponent<SpriteRenderer>();
+            var structure = prefab.AddComponent<Structure>();
+            structure.Name = name;
+            structure.Type = type;
+            structure.BuildResources = build;
+            structure.ConsumedResources = consumed;
+            structure.ProducedResources = produced;
+            return prefab;
+        }
+
+        static Inventory Items(params object[] pairs)
+        {
+            var inventory = new Inventory();
+            for (int i = 0; i < pairs.Length; i += 2)
+                inventory.Items[(string)pairs[i]] = (int)pairs[i + 1];
+            return inventory;
+        }
+    }
+}
