@@ -71,20 +71,20 @@ namespace Ld31
                 shownString = message.Substring(0, (int)Mathf.Clamp((Time.frameCount - lastClickFrame) / speed, 0, message.Length));               
             }
 
-            // Game-over checks run every frame and reset the typing start, so the notice keeps
-            // replacing any other message and restarts typing each frame while the condition
-            // holds.
+            // Game-over checks run every frame, so the notice keeps replacing any other message
+            // while its condition holds; the typing restarts only when the message changes.
+            string before = message;
             if(Game.Economy.Population<=0)
             {
-                lastClickFrame = Time.frameCount;
                 message = "GAME OVER\n\nEveryone is gone. Yet " + Game.Economy.PopulationMax + " fearless souls once lived outside. Maybe soon someone will try again.";
             }
             // Counts as out of wood only when the stock is at most 25 and demand is below 1.
             if(Game.Economy.Inventory["Wood"]<=25 && Game.Economy.GetDemand("Wood")<1)
             {
-                lastClickFrame = Time.frameCount; 
                 message = "GAME OVER\n\nI have run out of wood. Such a critical resource. Still, " + Game.Economy.PopulationMax + " fearless souls once lived outside. Maybe soon someone will try again?";
             }
+            if (message != before)
+                lastClickFrame = Time.frameCount;
 
         }
 
