@@ -16,7 +16,7 @@ namespace Ld31
             obj.AddComponent<Clock>();
             obj.AddComponent<Economy>();
             var map = obj.AddComponent<Map>();
-            obj.AddComponent<Ui>();
+            var ui = obj.AddComponent<Ui>();
             var config = obj.AddComponent<Config>();
             obj.AddComponent<TitleScreen>().TitleGraphic = new Texture2D(256, 64);
             obj.AddComponent<MissionControl>();
@@ -32,11 +32,15 @@ namespace Ld31
                 Structure("Ruin", StructureType.PowerUp, Items(), Items(), Items("Stone", 20, "Iron", 10, "Tools", 5)),
                 Structure("Cache", StructureType.PowerUp, Items(), Items(), Items("Grain", 30, "Wood", 30, "Toys", 5))
             };
-            Structure("Camp", StructureType.Production, Items("Wood", 10), Items(), Items("Wood", 1, "Grain", 1));
-            Structure("Hut", StructureType.House, Items("Wood", 5), Items("Grain", 1), Items("Manual", 1));
-            Structure("Farm", StructureType.Production, Items("Wood", 5), Items("Manual", 1), Items("Grain", 3));
-            Structure("Woodcutter", StructureType.Production, Items("Wood", 5), Items("Manual", 1), Items("Wood", 3));
-            Structure("Mine", StructureType.Mine, Items("Wood", 10), Items("Manual", 1), Items("Stone", 2, "Iron", 1));
+            ui.Tools = new[]
+            {
+                Tool(Structure("Camp", StructureType.Production, Items("Wood", 10), Items(), Items("Wood", 1, "Grain", 1)), "Costs Wood 10; uses nothing; makes Wood 1, Grain 1"),
+                Tool(Structure("Hut", StructureType.House, Items("Wood", 5), Items("Grain", 1), Items("Manual", 1)), "Costs Wood 5; uses Grain 1; makes Manual 1"),
+                Tool(Structure("Farm", StructureType.Production, Items("Wood", 5), Items("Manual", 1), Items("Grain", 3)), "Costs Wood 5; uses Manual 1; makes Grain 3"),
+                Tool(Structure("Woodcutter", StructureType.Production, Items("Wood", 5), Items("Manual", 1), Items("Wood", 3)), "Costs Wood 5; uses Manual 1; makes Wood 3"),
+                Tool(Structure("Mine", StructureType.Mine, Items("Wood", 10), Items("Manual", 1), Items("Stone", 2, "Iron", 1)), "Costs Wood 10; uses Manual 1; makes Stone 2, Iron 1")
+            };
+            ui.Tools[0].IsFirst = true;
             return game;
         }
 
@@ -58,6 +62,16 @@ namespace Ld31
             structure.ConsumedResources = consumed;
             structure.ProducedResources = produced;
             return prefab;
+        }
+
+        static Tool Tool(GameObject prefab, string tooltip)
+        {
+            var tool = new GameObject(prefab.name + " tool").AddComponent<Tool>();
+            tool.Name = prefab.name;
+            tool.Tooltip = tooltip;
+            tool.Prefab = prefab;
+            tool.Structure = prefab.GetComponent<Structure>();
+            return tool;
         }
 
         static Inventory Items(params object[] pairs)

@@ -4,9 +4,7 @@ using UnityEngine;
 // The engine stand-in is static and each test builds a fresh scene.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Runs the scene as the start does: frames, placing a prefab on a free tile, reading the screen.
-/// </summary>
+// Runs the scene as the start does: frames, clicks, a prefab placed on a free tile, the screen read.
 static class Play
 {
     public static Game Start()
@@ -27,6 +25,13 @@ static class Play
         Frames((int)(seconds * 60));
     }
 
+    // Like the start: a left click at x, y from the top left, its frame and one more.
+    public static void Click(float x, float y)
+    {
+        Input.QueueClick(x, y);
+        Frames(2);
+    }
+
     public static Structure Place(Game game, string prefab)
     {
         var found = Engine.Objects.Find(obj => !obj.activeSelf && obj.name == prefab);
@@ -36,11 +41,15 @@ static class Play
                     return game.Map.PlaceStructure(found, x, y);
     }
 
-    /// <summary>
-    /// True when the last frame drew a label or button whose text ends with this.
-    /// </summary>
+    // The last frame drew a label or button whose text ends with this.
     public static bool Shows(string text)
     {
         return GUI.Drawn.Exists(drawn => drawn.EndsWith(") " + text));
+    }
+
+    // The mission log shows an entry that starts with this.
+    public static bool Log(string start)
+    {
+        return GUI.Drawn.Exists(drawn => drawn.StartsWith("label (262, 634, 500, 200) LOG ENTRY:\n" + start));
     }
 }

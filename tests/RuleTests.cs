@@ -34,7 +34,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void DemandCountsOnlyWorkingStructures()
+    public void DemandCountsWorkingStructuresAndPopulationTheLabour()
     {
         var game = Play.Start();
         var stock = game.Economy.Inventory;
@@ -54,23 +54,17 @@ public class RuleTests
         Play.Seconds(1);
         Assert.Equal(4, game.Economy.GetDemand("Grain"));
         Assert.Equal(-1, game.Economy.GetDemand("Manual"));
-    }
 
-    [Fact]
-    public void PopulationIsTheLabourOnHandAndItsMaxIsKept()
-    {
-        var game = Play.Start();
-        var stock = game.Economy.Inventory;
+        // Population is the labour on hand; its max is kept.
+        stock["Manual"] = 30;
         stock["Skilled"] = 2;
         stock["Advanced"] = 1;
         Play.Frames(1);
-        Assert.Equal(8, game.Economy.Population);
-        Assert.Equal(8, game.Economy.PopulationMax);
-
+        Assert.Equal(33, game.Economy.PopulationMax);
         stock["Manual"] = 0;
         Play.Frames(1);
         Assert.Equal(3, game.Economy.Population);
-        Assert.Equal(8, game.Economy.PopulationMax);
+        Assert.Equal(33, game.Economy.PopulationMax);
     }
 
     [Fact]

@@ -4,25 +4,10 @@ using Xunit;
 
 public class ScreenTests
 {
-    // Like the start: the input's frame, then one more.
-    static void Click(float x, float y)
-    {
-        Input.QueueClick(x, y);
-        Play.Frames(2);
-    }
-
     static void Space()
     {
         Input.QueueKey(KeyCode.Space);
         Play.Frames(2);
-    }
-
-    /// <summary>
-    /// True when the mission log shows an entry that starts with this.
-    /// </summary>
-    static bool Log(string start)
-    {
-        return GUI.Drawn.Exists(drawn => drawn.StartsWith("label (262, 634, 500, 200) LOG ENTRY:\n" + start));
     }
 
     [Fact]
@@ -35,7 +20,7 @@ public class ScreenTests
         Assert.True(Play.Shows(intro.Substring(0, 5)));
         Space();
         Assert.True(Play.Shows(intro));
-        Click(1000, 700);
+        Play.Click(1000, 700);
         Assert.Equal(1, game.TitleScreen.currentPage);
         Assert.False(Play.Shows(intro));
     }
@@ -47,9 +32,9 @@ public class ScreenTests
         game.TitleScreen.ShowMessage("Hello settlers");
         Play.Frames(6);
         Assert.True(Play.Shows("Hel"));
-        Click(1000, 700);
+        Play.Click(1000, 700);
         Assert.True(Play.Shows("Hello settlers"));
-        Click(300, 100);
+        Play.Click(300, 100);
         Assert.False(Play.Shows("Hello settlers"));
         Assert.False(Play.Shows("Close"));
     }
@@ -62,7 +47,7 @@ public class ScreenTests
         Play.Seconds(5);
         string gone = "GAME OVER\n\nEveryone is gone. Yet 5 fearless souls once lived outside. Maybe soon someone will try again.";
         Assert.True(Play.Shows(gone));
-        Click(300, 100);
+        Play.Click(300, 100);
         Play.Seconds(5);
         Assert.True(Play.Shows(gone));
 
@@ -88,35 +73,35 @@ public class ScreenTests
 
         game.Ui.FirstBuildingPlaced = true;
         Play.Seconds(1.5f);
-        Assert.True(Log("That should do it"));
+        Assert.True(Play.Log("That should do it"));
         for (int i = 0; i < 3; i++)
             Play.Place(game, "Hut");
         Play.Seconds(5);
-        Assert.True(Log("I think that works"));
+        Assert.True(Play.Log("I think that works"));
         Play.Seconds(3);
-        Assert.True(Log("It was Sally"));
+        Assert.True(Play.Log("It was Sally"));
         for (int i = 0; i < 3; i++)
             Play.Place(game, "Farm");
         Play.Seconds(1.5f);
-        Assert.True(Log("Good. I should build"));
+        Assert.True(Play.Log("Good. I should build"));
         Play.Place(game, "Camp");
         Play.Place(game, "Camp");
         var woodcutters = new[] { Play.Place(game, "Woodcutter"), Play.Place(game, "Woodcutter") };
         Play.Seconds(2.5f);
-        Assert.True(Log("Before i expand"));
+        Assert.True(Play.Log("Before i expand"));
 
         // The working woodcutters run Manual labour at a deficit, which holds the log.
         var last = Play.Place(game, "Woodcutter");
         Play.Seconds(2.5f);
-        Assert.True(Log("I have to make sure"));
+        Assert.True(Play.Log("I have to make sure"));
         foreach (var woodcutter in new[] { woodcutters[0], woodcutters[1], last })
             game.Map.RemoveStructure(woodcutter.x, woodcutter.y);
         Play.Seconds(1.5f);
-        Assert.True(Log("Sally has seen something"));
+        Assert.True(Play.Log("Sally has seen something"));
         Play.Seconds(6);
-        Assert.True(Log("Alright. Lets see"));
+        Assert.True(Play.Log("Alright. Lets see"));
         game.Map.AllStructures.Find(structure => structure.Type == StructureType.PowerUp).Collect();
         Play.Seconds(1.5f);
-        Assert.True(Log("That was great"));
+        Assert.True(Play.Log("That was great"));
     }
 }

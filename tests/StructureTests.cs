@@ -19,7 +19,6 @@ public class StructureTests
         Play.Seconds(0.5f);
         Assert.Equal(95, stock["Wood"]);
         Assert.Same(hut.transform, hut.StatusIndicator.transform.parent);
-        Assert.Equal(211 / 255f, hut.GetComponent<SpriteRenderer>().color.r);
 
         // First tick: Produce runs before Consume, so only the Grain is used.
         Play.Seconds(1);

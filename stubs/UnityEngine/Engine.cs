@@ -4,10 +4,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Keeps the live objects and runs frames: Awake for new behaviours of active objects, Start for those
-    /// not yet started, then Update and OnGUI for all, then clears the input.
-    /// </summary>
+    // Keeps the live objects and runs frames of 1/60 s.
     public static class Engine
     {
         public static List<GameObject> Objects = new List<GameObject>();
@@ -53,9 +50,7 @@ namespace UnityEngine
             return live;
         }
 
-        /// <summary>
-        /// Calls a lifecycle method by name, private ones too, unless its object has left the scene.
-        /// </summary>
+        // By name, private ones too, unless the object has left the scene.
         internal static void Call(Component component, string method)
         {
             var found = component.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -78,9 +73,7 @@ namespace UnityEngine
 
     public enum KeyCode { Space, Return }
 
-    /// <summary>
-    /// The input of one frame: a key or a left click, queued by the start for the next frame.
-    /// </summary>
+    // A key or a left click, queued by the start for the next frame.
     public static class Input
     {
         public static Vector3 mousePosition;
@@ -102,9 +95,7 @@ namespace UnityEngine
             key = code;
         }
 
-        /// <summary>
-        /// A left click at screen pixel x, y counted from the top left; mousePosition counts from the bottom left.
-        /// </summary>
+        // x, y from the top left; mousePosition counts from the bottom left.
         public static void QueueClick(float x, float y)
         {
             click = true;

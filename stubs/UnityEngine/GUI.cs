@@ -3,9 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Records the labels and buttons drawn in the last frame; GUI rects count from the top left.
-    /// </summary>
+    // Keeps the labels and buttons drawn in the last frame; rects count from the top left.
     public static class GUI
     {
         public static GUISkin skin;
@@ -21,9 +19,7 @@ namespace UnityEngine
             Drawn.Add("label " + position + " [image " + image.width + "x" + image.height + "]");
         }
 
-        /// <summary>
-        /// True in a frame whose left click lies inside the button.
-        /// </summary>
+        // True in a frame whose left click lies inside it.
         public static bool Button(Rect position, string text)
         {
             Drawn.Add("button " + position + " " + text);

@@ -5,9 +5,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        /// <summary>
-        /// Copies the object and each of its components (a shallow copy), places it and makes it active.
-        /// </summary>
+        // A shallow copy of the object and its components, placed and active.
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             var copy = new GameObject(original.name);
@@ -31,9 +29,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// An object of the scene; an inactive one is a prefab and runs nothing.
-    /// </summary>
+    // An inactive object is a prefab and runs nothing.
     public class GameObject : Object
     {
         public string name;
@@ -125,9 +121,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// The main camera: 32 screen pixels a world unit, the world's origin at the screen's bottom left.
-    /// </summary>
+    // 32 screen pixels a world unit, the world's origin at the screen's bottom left.
     public class Camera
     {
         public static Camera main = new Camera();
