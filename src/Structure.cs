@@ -39,7 +39,7 @@ namespace Ld31
             // Collect.
             if (Type != StructureType.PowerUp)
             {
-                StatusIndicator = (GameObject)Instantiate(Game.Config.StatusIndicator, gameObject.transform.position, Quaternion.identity);
+                StatusIndicator = Instantiate(Game.Config.StatusIndicator, gameObject.transform.position, Quaternion.identity);
                 StatusIndicator.transform.parent = this.transform;       
                 Game.Clock.XInvokeRepeating(this, "Produce", Interval, Interval);
                 Game.Clock.XInvokeRepeating(this, "Consume", Interval, Interval);
